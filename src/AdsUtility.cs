@@ -107,7 +107,7 @@ public class AdsUtility {
 	public static void showRewardedVideo(MonoBehaviour callback)
 	{
 		Debug.Log ("Rewarded Button Clicked... showRewardedVideo");
-		adsManager.Instance.WatchAdmobRewardedVideo ();
+		adsManager.Instance.WatchAdmobRewardedVideo (callback);
 	}
 	
 	
