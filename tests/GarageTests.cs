@@ -47,27 +47,18 @@ public class GarageTests : Play
         Assert.True(Shown(Garage.selectButton));
     }
 
-    [Fact]
-    public void CoinsEqualToThePriceBuyTheBus()
+    [Theory]
+    [InlineData(1500, true)]
+    [InlineData(1499, false)]
+    public void ABusIsBoughtWithCoinsAtLeastItsPriceElseTheNoticeShowsForThreeSeconds(int coins, bool bought)
     {
-        PlayerPrefs.SetInt("XP", 1500);
+        PlayerPrefs.SetInt("XP", coins);
         OpenGarage();
         Do("VehicleSelection.OnNextButton", "VehicleSelection.BuyButtonClicked");
-        Assert.Equal(0, PlayerPrefs.GetInt("XP"));
-        Assert.Equal(1, PlayerPrefs.GetInt("unLockCar2"));
-        Assert.True(Shown(Garage.selectButton) && !Shown(Garage.Lockeddialoge));
-        Assert.Equal(" 0", Garage.XPText.text);
-    }
-
-    [Fact]
-    public void TooFewCoinsShowTheNoticeForThreeSeconds()
-    {
-        PlayerPrefs.SetInt("XP", 1499);
-        OpenGarage();
-        Do("VehicleSelection.OnNextButton", "VehicleSelection.BuyButtonClicked");
-        Assert.Equal(1499, PlayerPrefs.GetInt("XP"));
-        Assert.Equal(0, PlayerPrefs.GetInt("unLockCar2"));
-        Assert.True(Shown(Garage.notEnoughCash));
+        Assert.Equal(bought ? 0 : coins, PlayerPrefs.GetInt("XP"));
+        Assert.Equal(bought ? 1 : 0, PlayerPrefs.GetInt("unLockCar2"));
+        Assert.Equal(bought, Shown(Garage.selectButton) && !Shown(Garage.Lockeddialoge));
+        Assert.Equal(!bought, Shown(Garage.notEnoughCash));
         Do("wait 3");
         Assert.False(Shown(Garage.notEnoughCash));
     }

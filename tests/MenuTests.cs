@@ -21,8 +21,10 @@ public class MenuTests : Play
         Assert.True(Shown(Menu.RemoveAdsButton) && Menu.removeadsButton_Inapp.interactable);
         Assert.Equal(1, Menu.volumeSilder_ref.value);
         Assert.True(Shown(Menu.main_menu_screen) && Shown(Menu.loadingScreenObject));
-        Do("wait 2");
+        Do("wait 2", "SoundManager_Script.set_AudioListinerVolume 0.5", "SoundManager_Script.set_AudioListinerMusic 0.4");
         Assert.False(Shown(Menu.loadingScreenObject));
+        Assert.Equal(new[] { 0.5f, 0.5f, 0.5f }, new[] { AudioListener.volume, Menu.volumeSilder_ref.value, PlayerPrefs.GetFloat("savedVolume") });
+        Assert.Equal(new[] { 0.4f, 0.4f, 0.4f }, new[] { sound.musicSource.volume, Menu.musicSilder_ref.value, PlayerPrefs.GetFloat("savedMusicVolume") });
     }
 
     [Fact]
