@@ -7,11 +7,14 @@ public class FinishLineScript : MonoBehaviour
 	public GameObject fireworks,slowcamera,rcccamera;
 	/// <summary>
 	/// The first racer of either tag to cross sets rank_first. Later crossings never change it.
+	/// Only the player's first crossing completes the level.
 	/// </summary>
 	bool once=false;
+	bool playerFinished=false;
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.CompareTag ("Player")) {
+		if (other.gameObject.CompareTag ("Player") && !playerFinished) {
+			playerFinished = true;
 			if (!once) {
 				Gameplay_Script_Handler.gsh.rank_first = true;
 				once = true;

@@ -152,7 +152,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         {
             SoundManager_Script._instance.buttonClickSound();
         }
-        Application.OpenURL("http://mireto.example/privacy-policy/");
+        Application.OpenURL(currentPrivacyLink);
     }
 
 
@@ -754,7 +754,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
                 QualitySettings.SetQualityLevel(4, false);
                 QualitySettings.vSyncCount = 0;
                 // Only the high setting turns anti-aliasing on.
-                QualitySettings.antiAliasing = 1;
+                QualitySettings.antiAliasing = 2;
                 lowButton.transform.GetChild(0).gameObject.SetActive(false);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(true);

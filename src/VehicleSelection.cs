@@ -177,9 +177,8 @@ public class VehicleSelection : MonoBehaviour, IGSSInAppPurchases
     {
         
 
-        // carNo can reach 6, while the right arrow hides only at 5; index 6 needs array entries
-        // too.
-        if (carNo < 6)
+        // Stops at the last car, even when tapped again before the right arrow hides.
+        if (carNo < cars.Length - 1)
         {
             carNo++;
         }

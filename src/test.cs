@@ -14,6 +14,12 @@ public class test : MonoBehaviour {
 
 	}
 
+	void OnDestroy () {
+
+		MediationTestSuite.OnMediationTestSuiteDismissed -= HandleMediationTestSuiteDismissed;
+
+	}
+
 	public void HandleMediationTestSuiteDismissed (object sender, EventArgs args)
 	{
 		print ("HandleMediationTestSuiteDismissed event received");

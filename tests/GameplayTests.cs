@@ -76,7 +76,7 @@ public class GameplayTests : Play
     {
         StartLevel(1);
         FinishLineScript finish = Live<FinishLineScript>();
-        Do("trigger FinishLine Player");
+        Do("trigger FinishLine Player", "trigger FinishLine Player");
         Assert.True(Shown(finish.fireworks) && !Gsh.Player.GetComponent<RCC_CarControllerV3>().canControl);
         Assert.Equal(RCC_Camera.CameraMode.CINEMATIC, finish.rcccamera.GetComponent<RCC_Camera>().cameraMode);
         Do("wait 0.2");

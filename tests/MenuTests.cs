@@ -40,7 +40,7 @@ public class MenuTests : Play
         Assert.False(Shown(Menu.RemoveAdsButton) || Menu.removeadsButton_Inapp.interactable || Menu.doubletimeButton_Inapp.interactable);
         Assert.True(Menu.removedamageButton_Inapp.interactable);
         Assert.False(Shown(Menu.Unlockeverything_button));
-        Assert.True(Menu.highButton.transform.GetChild(0).gameObject.activeSelf && QualitySettings.antiAliasing == 1);
+        Assert.True(Menu.highButton.transform.GetChild(0).gameObject.activeSelf && QualitySettings.antiAliasing == 2);
         Assert.Equal(0.25f, SoundManager_Script._instance.musicSource.volume);
         Assert.Equal(0.25f, Menu.musicSilder_ref.value);
         Assert.True(Shown(Menu.modeScreen));
@@ -194,7 +194,7 @@ public class MenuTests : Play
         Do("Menus_Script_Handler.StoreDeActiveButton", "Menus_Script_Handler.moreAppsButton", "Menus_Script_Handler.privacyButton_Click");
         Assert.False(Shown(Menu.Store_Dialoug));
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=DortaVo", Log);
-        Assert.Contains("OpenURL http://mireto.example/privacy-policy/", Log);
+        Assert.Contains("OpenURL " + Menu.privacyLinks[1], Log);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop (not Unity itself): builds the scene of a build
-// index with the builder the host registered, runs Awake, OnEnable, Start, the updates,
+// index with the builder the host registered, runs Awake, OnEnable, Start, the updates, OnDestroy,
 // coroutines and Invoke calls as Unity orders them, and holds the current frame's input.
 using System;
 using System.Collections;
@@ -116,6 +116,7 @@ namespace UnityEngine
                 objects.Remove(g);
             }
             Refresh(go);
+            foreach (MonoBehaviour b in Subtree(go).SelectMany(g => g.GetComponents<MonoBehaviour>())) if (b.awoken) Call(b, "OnDestroy");
         }
 
         // Runs a coroutine to its next yield: null waits a frame, WaitForSeconds scaled time.
