@@ -1,7 +1,6 @@
 namespace Unity.IO.Compression
 {
 
-    using Unity.IO.Compression;
     using System;
     
     /// <summary>
@@ -27,8 +26,8 @@ namespace Unity.IO.Compression
                 // before sizing the block.
                 count = Math.Min(input.Count, output.FreeBytes - (PaddingSize + output.BitsInBuffer));
                 // LEN is 16 bits, so a block can never hold 65536 bytes; this keeps it at 65531.
-                if (count > MaxUncompressedBlockSize - 5)
-                    count = MaxUncompressedBlockSize - 5;
+                if (count > MaxUncompressedBlockSize - PaddingSize)
+                    count = MaxUncompressedBlockSize - PaddingSize;
             }
 
             // Bfinal is the low bit and Btype 00 marks a stored block, so 1 means last block, 0
