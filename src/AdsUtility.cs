@@ -40,7 +40,7 @@ public class AdsUtility {
 			return true;
 		} else {
 			Debug.Log ("Ads are NOT Hidden");
-			return false;;
+			return false;
 		}
 	}
 	
@@ -66,13 +66,13 @@ public class AdsUtility {
 			int marginWidth = (int)(width/2.5f);
 			if (bigBannerPosition == BigBannerPosition.BottomLeft)
 			{
-				x=(int)(width/20);
-				y=(int)((height)/2-(fontSize)/2);
+				x=width/20;
+				y=height/2-fontSize/2;
 			}
 			else if (bigBannerPosition == BigBannerPosition.Right)
 			{
-				x=(int)(width-marginWidth-width/20);
-				y=(int)((height)/2-(fontSize)/2);
+				x=width-marginWidth-width/20;
+				y=height/2-fontSize/2;
 			}
 			adsManager.Instance.ShowRectBanner ();
 		} else {

@@ -138,7 +138,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         }
         // Saved once, before any scroll shift is applied, so every later shift is measured from
         // this starting x.
-        ScrolViewInitPosX = levelParent.GetComponent<RectTransform>().localPosition.x * 1;
+        ScrolViewInitPosX = levelParent.GetComponent<RectTransform>().localPosition.x;
 
         // Purchase flags are stored in PlayerPrefs, so bought items stay disabled after a restart.
         // Keys that were never set read as 0.

@@ -225,12 +225,12 @@ public class VehicleSelection : MonoBehaviour, IGSSInAppPurchases
         yield return new WaitForSeconds(0.1f);
         for (int i = 0; i < cars.Length; i++)
         {
-            cars[i].gameObject.SetActive(false);
+            cars[i].SetActive(false);
 
         }
         // Every shown car is reset to the same turned pose before it appears.
-        cars[carNo].gameObject.transform.localEulerAngles = new Vector3(0f, -140f, 0f);
-        cars[carNo].gameObject.SetActive(true);
+        cars[carNo].transform.localEulerAngles = new Vector3(0f, -140f, 0f);
+        cars[carNo].SetActive(true);
 
         if (carNo == 5)
         {

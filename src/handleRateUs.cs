@@ -55,7 +55,7 @@ public class handleRateUs : MonoBehaviour
     {
          
 		if (SoundManager_Script._instance != null) {
-			SoundManager_Script._instance.buttonClickSound ();;
+			SoundManager_Script._instance.buttonClickSound ();
 		}
 
         // Disables the button that reopens the dialog, so it cannot be rated twice this session.
