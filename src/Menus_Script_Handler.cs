@@ -169,11 +169,9 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 		
 		// Medium (3) is the default when nothing is saved. Values other than 2, 3 or 4 fall
 		// through the switch and change nothing.
-		int temp = PlayerPrefs.GetInt ("Quality",3);
-
 		// Reuses the button handler. This also plays the click sound and logs the ChangeQuality
 		// event at startup.
-		changeQuality_Settings (temp);
+		changeQuality_Settings (PlayerPrefs.GetInt ("Quality",3));
 		StartCoroutine (loadScreenDisplay());
 
       
@@ -547,10 +545,10 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
         StartCoroutine(SceneLoader(2));
     }
 
-    IEnumerator SceneLoader(int val)
+    IEnumerator SceneLoader(int buildIndex)
     {
         // Scene 2 is a build index from the build settings, not a scene name.
-        AsyncOperation loading = SceneManager.LoadSceneAsync(val);
+        AsyncOperation loading = SceneManager.LoadSceneAsync(buildIndex);
         loading.allowSceneActivation = false;
 
         // While allowSceneActivation is false, Unity holds progress at 0.9 once loading is done.
@@ -592,7 +590,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
 
     //This function enable and disable settings on MainMenu Screen
-    public void settingsDialoug(bool temp)
+    public void settingsDialoug(bool show)
     {
         if (SoundManager_Script._instance != null)
         {
@@ -600,12 +598,12 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
         }
         // The banner is hidden while settings are open and shown again when they close.
-        if (temp == true)
+        if (show)
         {
             settings_Dialoug.SetActive(true);
 			AdsUtility.hideBanner ();
         }
-        else if (temp == false)
+        else
         {
 
             settings_Dialoug.SetActive(false);
@@ -715,7 +713,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
 
 
     //This function handles quality in the settings of  MainHMenu Screen
-    public void changeQuality_Settings(int temp)
+    public void changeQuality_Settings(int quality)
     {
         if (SoundManager_Script._instance != null)
 
@@ -723,7 +721,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
             SoundManager_Script._instance.buttonClickSound();
         }
 
-        switch (temp)
+        switch (quality)
         {
 
             case 2:
@@ -737,7 +735,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
                 lowButton.transform.GetChild(0).gameObject.SetActive(true);
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(false);
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", quality);
                 break;
 
             case 3:
@@ -748,7 +746,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
                 mediumButton.transform.GetChild(0).gameObject.SetActive(true);
                 highButton.transform.GetChild(0).gameObject.SetActive(false);
 
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", quality);
                 break;
             case 4:
                 QualitySettings.SetQualityLevel(4, false);
@@ -759,7 +757,7 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
                 mediumButton.transform.GetChild(0).gameObject.SetActive(false);
                 highButton.transform.GetChild(0).gameObject.SetActive(true);
 
-                PlayerPrefs.SetInt("Quality", temp);
+                PlayerPrefs.SetInt("Quality", quality);
                 break;
             default:
                 break;

@@ -351,9 +351,9 @@ public class VehicleSelection : MonoBehaviour, IGSSInAppPurchases
 
     public void onRewardedVideoAdShownEvent()
     {
-        int success = PlayerPrefs.GetInt("XP", 0) + 200;
-        PlayerPrefs.SetInt("XP", success);
-        XPText.text = "   " + success.ToString("n0");
+        int coins = PlayerPrefs.GetInt("XP", 0) + 200;
+        PlayerPrefs.SetInt("XP", coins);
+        XPText.text = "   " + coins.ToString("n0");
     }
     /// <summary>
     /// Unlocks cars 1 to 3 plus the current one, whichever it is.
